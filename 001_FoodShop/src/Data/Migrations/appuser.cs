@@ -1,0 +1,26 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+
+namespace FoodShop.Data.Migrations
+{
+    [DbContext(typeof(ApplicationDbContext))]
+    [Migration("20220105154100_appuser")]
+    public class appuser : Migration
+    {
+        /// <summary>
+        /// No schema changes; applying it only records the migration id in the history table.
+        /// </summary>
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+        }
+
+        protected override void BuildTargetModel(ModelBuilder modelBuilder)
+        {
+        }
+    }
+}
