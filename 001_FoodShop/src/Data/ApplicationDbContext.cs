@@ -10,6 +10,11 @@ namespace FoodShop.Data
     /// </summary>
     public class ApplicationDbContext : IdentityDbContext<ApplicationUser>
     {
+        public ApplicationDbContext(DbContextOptions<ApplicationDbContext> options)
+            : base(options)
+        {
+        }
+
         public DbSet<Country> Countries { get; set; } = default!;
 
         public DbSet<Banner> Banners { get; set; } = default!;
