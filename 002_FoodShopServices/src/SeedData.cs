@@ -60,7 +60,8 @@ namespace FoodShop.Services
                 //
                 // cerco se l'utente esiste, in caso contrario lo aggiungo
                 //
-                ApplicationUser user = userStore.FindByNameAsync(usr.Name).Result;
+                // UserStore compares the name given with NormalizedUserName, so it is upper-cased.
+                ApplicationUser user = userStore.FindByNameAsync(usr.Name.ToUpper()).Result;
                 if (user == null)
                 {
                     var newUser = new ApplicationUser();
@@ -94,6 +95,8 @@ namespace FoodShop.Services
                     userStore.AddToRoleAsync(newUser, usr.Role).Wait();
                 }
             }
+            // AddToRoleAsync only tracks the role link, so the last one is written here.
+            context.SaveChangesAsync().Wait();
         }
         
         /// <summary>
