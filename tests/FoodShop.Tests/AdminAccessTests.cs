@@ -10,30 +10,23 @@ namespace FoodShop.Tests
         [Fact]
         public async Task AdminPageOpensForAdminAndPowerUserOnly()
         {
-            var dbPath = FoodShopFactory.NewDbPath();
-            try
+            using var database = new TempDatabase();
+            using var factory = new FoodShopFactory(database);
+
+            var anonymous = await GetAdmin(NewClient(factory));
+            Assert.Equal(HttpStatusCode.Redirect, anonymous.StatusCode);
+            Assert.Contains("/Identity/Account/Login", anonymous.Headers.Location!.ToString());
+
+            foreach (var email in new[] { "admin@local.net", "poweruser@local.net" })
             {
-                using var factory = new FoodShopFactory(dbPath);
-
-                var anonymous = await GetAdmin(NewClient(factory));
-                Assert.Equal(HttpStatusCode.Redirect, anonymous.StatusCode);
-                Assert.Contains("/Identity/Account/Login", anonymous.Headers.Location!.ToString());
-
-                foreach (var email in new[] { "admin@local.net", "poweruser@local.net" })
-                {
-                    var allowed = await GetAdmin(await SignIn(factory, email));
-                    Assert.Equal(HttpStatusCode.OK, allowed.StatusCode);
-                    Assert.Contains("<h1>Admin page</h1>", await allowed.Content.ReadAsStringAsync());
-                }
-
-                var refused = await GetAdmin(await SignIn(factory, "user@local.net"));
-                Assert.Equal(HttpStatusCode.Redirect, refused.StatusCode);
-                Assert.Contains("/Identity/Account/AccessDenied", refused.Headers.Location!.ToString());
+                var allowed = await GetAdmin(await SignIn(factory, email));
+                Assert.Equal(HttpStatusCode.OK, allowed.StatusCode);
+                Assert.Contains("<h1>Admin page</h1>", await allowed.Content.ReadAsStringAsync());
             }
-            finally
-            {
-                FoodShopFactory.DeleteDb(dbPath);
-            }
+
+            var refused = await GetAdmin(await SignIn(factory, "user@local.net"));
+            Assert.Equal(HttpStatusCode.Redirect, refused.StatusCode);
+            Assert.Contains("/Identity/Account/AccessDenied", refused.Headers.Location!.ToString());
         }
 
         private static HttpClient NewClient(FoodShopFactory factory) =>

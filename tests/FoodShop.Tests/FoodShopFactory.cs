@@ -9,24 +9,32 @@ namespace FoodShop.Tests
     /// </summary>
     public class FoodShopFactory : WebApplicationFactory<Program>
     {
-        public FoodShopFactory(string dbPath)
+        private readonly TempDatabase database;
+
+        public FoodShopFactory(TempDatabase database)
         {
-            DbPath = dbPath;
-        }
-
-        public string DbPath { get; }
-
-        public static string NewDbPath() => Path.Combine(Path.GetTempPath(), $"foodshop-{Guid.NewGuid()}.db");
-
-        public static void DeleteDb(string dbPath)
-        {
-            SqliteConnection.ClearAllPools();
-            File.Delete(dbPath);
+            this.database = database;
         }
 
         protected override void ConfigureWebHost(IWebHostBuilder builder)
         {
-            builder.UseSetting("ConnectionStrings:DefaultConnection", $"Data Source={DbPath}");
+            builder.UseSetting("ConnectionStrings:DefaultConnection", database.ConnectionString);
+        }
+    }
+
+    /// <summary>
+    /// A temporary SQLite file that one or more starts may share; it is deleted when disposed.
+    /// </summary>
+    public sealed class TempDatabase : IDisposable
+    {
+        private readonly string filePath = Path.Combine(Path.GetTempPath(), $"foodshop-{Guid.NewGuid()}.db");
+
+        public string ConnectionString => $"Data Source={filePath}";
+
+        public void Dispose()
+        {
+            SqliteConnection.ClearAllPools();
+            File.Delete(filePath);
         }
     }
 }

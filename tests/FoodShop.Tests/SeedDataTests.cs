@@ -10,65 +10,51 @@ namespace FoodShop.Tests
         [Fact]
         public void SecondStartOnOneDatabaseSeedsNothingTwice()
         {
-            var dbPath = FoodShopFactory.NewDbPath();
-            try
+            using var database = new TempDatabase();
+            for (var start = 0; start < 2; start++)
             {
-                for (var start = 0; start < 2; start++)
-                {
-                    using var factory = new FoodShopFactory(dbPath);
-                    factory.CreateClient();
-                }
+                using var factory = new FoodShopFactory(database);
+                factory.CreateClient();
+            }
 
-                using var context = Open(dbPath);
-                Assert.Equal(5, context.Roles.Count());
-                Assert.Equal(4, context.Users.Count());
-                var accountRoles = from link in context.UserRoles
-                                   join user in context.Users on link.UserId equals user.Id
-                                   join role in context.Roles on link.RoleId equals role.Id
-                                   select user.UserName + " " + role.Name;
-                Assert.Equal(
-                    new[] { "admin@local.net Admin", "guest@local.net Guest", "poweruser@local.net PowerUser", "user@local.net User" },
-                    accountRoles.ToList().OrderBy(accountRole => accountRole));
-                Assert.Equal(5, context.Countries.Count());
-                Assert.Equal(3, context.Banners.Count());
-                Assert.Equal(4, context.Notizias.Count());
-            }
-            finally
-            {
-                FoodShopFactory.DeleteDb(dbPath);
-            }
+            using var context = Open(database);
+            Assert.Equal(5, context.Roles.Count());
+            Assert.Equal(4, context.Users.Count());
+            var accountRoles = from link in context.UserRoles
+                               join user in context.Users on link.UserId equals user.Id
+                               join role in context.Roles on link.RoleId equals role.Id
+                               select user.UserName + " " + role.Name;
+            Assert.Equal(
+                new[] { "admin@local.net Admin", "guest@local.net Guest", "poweruser@local.net PowerUser", "user@local.net User" },
+                accountRoles.ToList().OrderBy(accountRole => accountRole));
+            Assert.Equal(5, context.Countries.Count());
+            Assert.Equal(3, context.Banners.Count());
+            Assert.Equal(4, context.Notizias.Count());
         }
 
         [Fact]
         public void CountriesHoldingARowGetNoneAdded()
         {
-            var dbPath = FoodShopFactory.NewDbPath();
-            try
+            using var database = new TempDatabase();
+            using (var context = Open(database))
             {
-                using (var context = Open(dbPath))
-                {
-                    context.Database.EnsureCreated();
-                    context.Countries.Add(new Country { Name = "Svizzera", TwoLetterIsoCode = "CH", ThreeLetterIsoCode = "CHE", ShippingType = "StateFar" });
-                    context.SaveChanges();
-                }
-
-                using (var factory = new FoodShopFactory(dbPath))
-                {
-                    factory.CreateClient();
-                }
-
-                using (var context = Open(dbPath))
-                {
-                    Assert.Equal("CH", Assert.Single(context.Countries).TwoLetterIsoCode);
-                }
+                context.Database.EnsureCreated();
+                context.Countries.Add(new Country { Name = "Svizzera", TwoLetterIsoCode = "CH", ThreeLetterIsoCode = "CHE", ShippingType = "StateFar" });
+                context.SaveChanges();
             }
-            finally
+
+            using (var factory = new FoodShopFactory(database))
             {
-                FoodShopFactory.DeleteDb(dbPath);
+                factory.CreateClient();
+            }
+
+            using (var context = Open(database))
+            {
+                Assert.Equal("CH", Assert.Single(context.Countries).TwoLetterIsoCode);
             }
         }
 
-        private static ApplicationDbContext Open(string dbPath) =>
-            new ApplicationDbContext(new DbContextOptionsBuilder<ApplicationDbContext>().UseSqlite($"Data Source={dbPath}").Options);
+        private static ApplicationDbContext Open(TempDatabase database) =>
+            new ApplicationDbContext(new DbContextOptionsBuilder<ApplicationDbContext>().UseSqlite(database.ConnectionString).Options);
     }
 }
