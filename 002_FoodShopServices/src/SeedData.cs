@@ -18,12 +18,12 @@ namespace FoodShop.Services
         /// <param name="serviceProvider">configurazione servizio, imposta il DbContext</param>
         public static void InitializeIdentity(IServiceProvider serviceProvider)
         {
-            // Every seed account created below gets this same password.
-            string strpwd = "pwdadmin";
+            // Every seed account created below gets this same password, from the setting SeedData:Password.
+            string strpwd = serviceProvider.GetRequiredService<IConfiguration>()["SeedData:Password"]!;
 
-            var context = new ApplicationDbContext(serviceProvider.GetRequiredService<DbContextOptions<ApplicationDbContext>>());
+            using var context = new ApplicationDbContext(serviceProvider.GetRequiredService<DbContextOptions<ApplicationDbContext>>());
 
-            var roleStore = new RoleStore<IdentityRole>(context);
+            using var roleStore = new RoleStore<IdentityRole>(context);
 
             //
             // inserisco i ruoli se non presenti
@@ -54,7 +54,7 @@ namespace FoodShop.Services
                 new SeedUserList("guest@local.net", "Guest".ToUpper())
             };
 
-            var userStore = new UserStore<ApplicationUser>(context);
+            using var userStore = new UserStore<ApplicationUser>(context);
             foreach (SeedUserList usr in seed_user_list)
             {
                 //
@@ -105,7 +105,7 @@ namespace FoodShop.Services
         /// <param name="serviceProvider">configurazione servizio, imposta il DbContext</param>
         public static void SeedCountries(IServiceProvider serviceProvider)
         {
-            var context = new ApplicationDbContext(serviceProvider.GetRequiredService<DbContextOptions<ApplicationDbContext>>());
+            using var context = new ApplicationDbContext(serviceProvider.GetRequiredService<DbContextOptions<ApplicationDbContext>>());
 
             //
             // inserimento della nazioni se tabella vuota

@@ -1,5 +1,7 @@
 using FoodShop.Data;
 using FoodShop.Models;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Identity;
 using Microsoft.EntityFrameworkCore;
 using Xunit;
 
@@ -52,6 +54,22 @@ namespace FoodShop.Tests
             {
                 Assert.Equal("CH", Assert.Single(context.Countries).TwoLetterIsoCode);
             }
+        }
+
+        [Fact]
+        public void SeedAccountsGetThePasswordOfTheSetting()
+        {
+            using var database = new TempDatabase();
+            using (var factory = new FoodShopFactory(database))
+            using (var configured = factory.WithWebHostBuilder(builder => builder.UseSetting("SeedData:Password", "another password")))
+            {
+                configured.CreateClient();
+            }
+
+            using var context = Open(database);
+            var admin = context.Users.Single(user => user.UserName == "admin@local.net");
+            Assert.Equal(PasswordVerificationResult.Success,
+                new PasswordHasher<ApplicationUser>().VerifyHashedPassword(admin, admin.PasswordHash!, "another password"));
         }
 
         private static ApplicationDbContext Open(TempDatabase database) =>
