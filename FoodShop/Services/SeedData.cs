@@ -116,7 +116,6 @@ namespace FoodShop.Services
             }
 
             // Italy is the only "Regional" entry and the United Kingdom the only "StateFar" one.
-            // Convert.ToBoolean("true") simply yields true.
             context.Countries.AddRange(
             new Country
             {
@@ -124,9 +123,9 @@ namespace FoodShop.Services
                 TwoLetterIsoCode = "IT",
                 ThreeLetterIsoCode = "ITA",
                 ShippingType = "Regional",
-                LocalShipping = Convert.ToBoolean("true"),
-                AllowsShipping = Convert.ToBoolean("true"),
-                Published = Convert.ToBoolean("true")
+                LocalShipping = true,
+                AllowsShipping = true,
+                Published = true
             },
             new Country
             {
@@ -134,9 +133,9 @@ namespace FoodShop.Services
                 TwoLetterIsoCode = "DE",
                 ThreeLetterIsoCode = "DEU",
                 ShippingType = "State",
-                LocalShipping = Convert.ToBoolean("true"),
-                AllowsShipping = Convert.ToBoolean("true"),
-                Published = Convert.ToBoolean("true")
+                LocalShipping = true,
+                AllowsShipping = true,
+                Published = true
             },
             new Country
             {
@@ -144,9 +143,9 @@ namespace FoodShop.Services
                 TwoLetterIsoCode = "FR",
                 ThreeLetterIsoCode = "FRA",
                 ShippingType = "State",
-                LocalShipping = Convert.ToBoolean("true"),
-                AllowsShipping = Convert.ToBoolean("true"),
-                Published = Convert.ToBoolean("true")
+                LocalShipping = true,
+                AllowsShipping = true,
+                Published = true
             },
             new Country
             {
@@ -154,9 +153,9 @@ namespace FoodShop.Services
                 TwoLetterIsoCode = "ES",
                 ThreeLetterIsoCode = "ESP",
                 ShippingType = "State",
-                LocalShipping = Convert.ToBoolean("true"),
-                AllowsShipping = Convert.ToBoolean("true"),
-                Published = Convert.ToBoolean("true")
+                LocalShipping = true,
+                AllowsShipping = true,
+                Published = true
             },
             new Country
             {
@@ -164,9 +163,9 @@ namespace FoodShop.Services
                 TwoLetterIsoCode = "GB",
                 ThreeLetterIsoCode = "GBR",
                 ShippingType = "StateFar",
-                LocalShipping = Convert.ToBoolean("true"),
-                AllowsShipping = Convert.ToBoolean("true"),
-                Published = Convert.ToBoolean("true")
+                LocalShipping = true,
+                AllowsShipping = true,
+                Published = true
             }
 
             );
@@ -174,11 +173,11 @@ namespace FoodShop.Services
             context.SaveChangesAsync().Wait();
         }
 
-        // <summary>
+        /// <summary>
         /// Aggiunge i dati del banner se non già presenti
         /// </summary>
         /// <param name="serviceProvider">configurazione servizio, imposta il DbContext</param>
-        public static void SeedBanners(System.IServiceProvider serviceProvider)
+        public static void SeedBanners(IServiceProvider serviceProvider)
         {
             // Same rule as for countries: the banners are inserted only when the table is
             // completely empty.
@@ -221,7 +220,7 @@ namespace FoodShop.Services
         /// Adds four sample news items, but only when the Notizias table is empty. They share a
         /// Title and are told apart only by Subtitle.
         /// </summary>
-        public static void SeedNotizias(System.IServiceProvider serviceProvider)
+        public static void SeedNotizias(IServiceProvider serviceProvider)
         {
             using (var context = new ApplicationDbContext(serviceProvider.GetRequiredService<DbContextOptions<ApplicationDbContext>>()))
             {
