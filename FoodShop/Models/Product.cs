@@ -98,7 +98,7 @@ namespace FoodShop.Models
     {
         [Key]
         [ScaffoldColumn(false)]
-        public int Id { get; set; } = default!;
+        public int Id { get; set; }
 
         [Display(Name = "Nome")]
         [Required(ErrorMessage = "E' richiesto la Categoria del Prodotto")]
@@ -117,7 +117,7 @@ namespace FoodShop.Models
     {
         [Key]
         [ScaffoldColumn(false)]
-        public int Id { get; set; } = default!;
+        public int Id { get; set; }
 
         [StringLength(32)]
         [Display(Name = "PartNumber")]
@@ -146,7 +146,7 @@ namespace FoodShop.Models
         public string Name { get; set; } = default!;
 
         [Required]
-        public int Percentuale { get; set; } = default!;
+        public int Percentuale { get; set; }
     }
 
     /// <summary>
@@ -158,7 +158,7 @@ namespace FoodShop.Models
         [ScaffoldColumn(false)]
         [Required]
         [Key]
-        public int Id { get; set; } = default!;
+        public int Id { get; set; }
 
         [Required]
         [StringLength(146)]
